@@ -1,0 +1,33 @@
+using System;
+using Galbenia.Expressions.Internal;
+
+namespace Galbenia.Expressions
+{
+	public class ExpressionNode
+	{
+        private Evaluator evaluater;
+        private Galbenia.Expressions.Internal.Tree tree;
+		internal ExpressionNode (Evaluator evaluater, Tree tree)
+		{
+			this.evaluater = evaluater;
+			this.tree = tree;
+		}
+
+        /// <summary>
+        /// Each call re-runs Eval on the stored tree, with no caching.
+        /// </summary>
+        public object Evaluate()
+        {
+            try
+            {
+                return evaluater.Eval(tree);
+            }
+            catch(Exception e)
+            {
+                // Every failure from Eval, whatever its type, surfaces as ExpressionException; the
+                // original stays as the inner exception.
+                throw new ExpressionException(e.Message, e);
+            }
+        }
+	}
+}
