@@ -19,19 +19,6 @@ namespace Galbenia
         }
     }
 
-    public interface IService
-    {
-        /// <summary>
-        /// 依赖服务类型
-        /// </summary>
-        Type IServiceType { get; }
-
-        /// <summary>
-        /// 依赖接口实现类型
-        /// </summary>
-        Type ImplServiceType { get; }
-    }
-
     public static class ServiceEx
     {
         /// <summary>
