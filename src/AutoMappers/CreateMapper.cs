@@ -17,6 +17,8 @@ namespace Galbenia.AutoMappers
         /// </summary>
         private void apply(IMapperConfigurationExpression configuration)
         {
+            // AutoMapper 10 fails on .NET 7+ when it takes in Enumerable's non-public generic-math helpers.
+            configuration.ShouldMapMethod = m => m.IsPublic && !m.IsSpecialName;
             configuration.AddMemberConfiguration()
                 .AddName<MapFromNameMapperAttributesMember>();
 

@@ -81,12 +81,10 @@ namespace Galbenia.AutoMappers
         public static TDestination MapTo<TSource, TDestination>(this TSource source, MapperValidation memberList, MapperconfigExpression expression = null)
             where TDestination : class
         {
-            // The memberList argument is never passed to the mapper, so this overload maps exactly
-            // as the overload without it does.
             if (source == null)
                 return null;
 
-            return mapperInstance.Map<TSource, TDestination>(source, expression);
+            return mapperInstance.Map<TSource, TDestination>(source, memberList, expression);
         }
     }
 }

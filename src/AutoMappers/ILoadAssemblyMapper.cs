@@ -57,6 +57,8 @@ namespace Galbenia.AutoMappers
         {
             IMapper result = new MapperConfiguration(configuration =>
             {
+                // AutoMapper 10 fails on .NET 7+ when it takes in Enumerable's non-public generic-math helpers.
+                configuration.ShouldMapMethod = m => m.IsPublic && !m.IsSpecialName;
                 configuration.CreateMap<string, DateTime>()
                     .ConvertUsing<StringToDateTimeTypeConverter>();
 

@@ -69,6 +69,8 @@ namespace Galbenia.AutoMappers
             return iocManager.Resolve<IMapper>();
         }
 
+        void ILoadAssemblyMapper.Initialize() => Initialize();
+
         /// <summary>
         /// 初始化映射创建
         /// </summary>
@@ -76,6 +78,8 @@ namespace Galbenia.AutoMappers
         {
             return new MapperConfiguration(configuration =>
             {
+                // AutoMapper 10 fails on .NET 7+ when it takes in Enumerable's non-public generic-math helpers.
+                configuration.ShouldMapMethod = m => m.IsPublic && !m.IsSpecialName;
                 configuration.CreateMap<string, DateTime>().ConvertUsing<TypeConverters.StringToDateTimeTypeConverter>();
                 configuration.CreateMap<DateTime, string>().ConvertUsing<TypeConverters.DateTimeToStringConverter>();
                 configuration.CreateMap<string, int>().ConvertUsing<TypeConverters.StringToIntConverter>();
