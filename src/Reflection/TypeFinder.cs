@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 
 namespace Galbenia.Reflection
 {
@@ -11,22 +10,7 @@ namespace Galbenia.Reflection
     {
         public Type[] Find(Func<Type, bool> predicate)
         {
-            return AppDomain.CurrentDomain.GetAssemblies().SelectMany(GetTypes).Where(predicate).ToArray();
-        }
-
-        /// <summary>
-        /// An assembly whose types cannot all be loaded still gives those that can.
-        /// </summary>
-        private static Type[] GetTypes(Assembly assembly)
-        {
-            try
-            {
-                return assembly.GetTypes();
-            }
-            catch (ReflectionTypeLoadException ex)
-            {
-                return ex.Types.Where(type => type != null).ToArray();
-            }
+            return AppDomain.CurrentDomain.GetAssemblies().SelectMany(assembly => assembly.GetTypes()).Where(predicate).ToArray();
         }
     }
 }

@@ -101,7 +101,8 @@ public class AttributeMappingTests
     {
         var configurators = App.Resolve<IAutoMapperConfiguration>().Configurators;
         configurators.Add(cfg => cfg.CreateMap<TagSource, LineDto>().ForMember(d => d.Sku, opt => opt.MapFrom(s => s.Label)));
-        var loader = new LoadAssemblyMapper(new IocManager(), App.Resolve<ITypeFinder>());
+        using var ioc = new IocManager();
+        var loader = new LoadAssemblyMapper(ioc, App.Resolve<ITypeFinder>());
 
         var mapper = loader.Initialize(configurators);
 

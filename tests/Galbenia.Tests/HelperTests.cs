@@ -190,7 +190,7 @@ public class ReflectionTests
     public class Sample
     {
         public string Name { get; set; }
-        public event EventHandler Changed;
+        public event EventHandler Changed { add { } remove { } }
         public void Run() { }
         public void Run(int times) { }
         public void Run<T>(T value) { }
