@@ -123,7 +123,7 @@ namespace Galbenia
 
         public static IDisposableDependencyObjectWrapper<TType> ResolveAsDisposable<TType>(string name)
         {
-            if (IocManager.Instance.IsRegistered<TType>())
+            if (IocManager.Instance.IsRegistered<TType>(name))
             {
                 return IocManager.Instance.ResolveAsDisposable<TType>(name);
             }

@@ -48,7 +48,7 @@ namespace Galbenia
                 }
                 else
                 {
-                    var waiter = new TaskCompletionSource<bool>();
+                    var waiter = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
                     waitQueue.Enqueue(waiter);
                     return waiter.Task;
                 }
@@ -76,8 +76,7 @@ namespace Galbenia
                 // Signalling does not need to be in the lock, but doing so helps guarantee fairness.
                 if (toRelease != null)
                 {
-                    // SetResult may run the waiter's continuation synchronously on this thread
-                    // while the lock is still held.
+                    // The waiter's continuation runs asynchronously, never on this thread under the lock.
                     toRelease.SetResult(true);
                 }
             }

@@ -16,7 +16,7 @@ public class NotRegServiceException : GalbeniaException
     /// 未注册服务异常
     /// </summary>
     /// <param name="type">服务</param>
-    public NotRegServiceException(object type) : this("ERROR", "服务:" + type.GetType().FullName + "未注册")
+    public NotRegServiceException(object type) : this("ERROR", "服务:" + (type as Type ?? type.GetType()).FullName + "未注册")
     { }
     /// <summary>
     /// 未注册服务异常
