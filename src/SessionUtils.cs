@@ -12,14 +12,14 @@ namespace Galbenia
             {
                 // Null-conditional covers calls outside a request; Session is also null when the
                 // handler has session state disabled.
-                HttpSessionState lSession = HttpContext.Current?.Session;
-                if (lSession == null)
+                HttpSessionState session = HttpContext.Current?.Session;
+                if (session == null)
                 {
                     // Throws instead of returning null, so callers never receive an empty
                     // identifier.
                     throw new ArgumentNullException("HttpContext.Current.Session", "获取会话无效");
                 }
-                return lSession.SessionID;
+                return session.SessionID;
             }
         }
     }

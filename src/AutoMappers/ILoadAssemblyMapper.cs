@@ -96,12 +96,12 @@ namespace Galbenia.AutoMappers
         {
             System.Collections.Generic.List<T> objects = new System.Collections.Generic.List<T>();
             
-            foreach (var assemblie in AppDomain.CurrentDomain.GetAssemblies()
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies()
                 .Where(a => a.FullName.StartsWith("TelriDor.Web.")))
             {
                 // Each matching type needs a public parameterless constructor, or
                 // Activator.CreateInstance throws.
-                foreach (var myType in assemblie.GetTypes().Where(myType => myType.IsClass
+                foreach (var myType in assembly.GetTypes().Where(myType => myType.IsClass
                         && !myType.IsAbstract && myType.IsSubclassOf(typeof(T))))
                 {
                     objects.Add((T)Activator.CreateInstance(myType));

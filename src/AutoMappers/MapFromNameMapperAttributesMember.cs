@@ -48,7 +48,7 @@ namespace Galbenia.AutoMappers
 
             // The destination member name is matched to nameToSearch ignoring case.
             SourceCustomMember matched =
-                sourceMembers.Where(item => string.Compare(item.DestionationKey, nameToSearch, true) == 0)
+                sourceMembers.Where(item => string.Compare(item.DestinationKey, nameToSearch, true) == 0)
                     .FirstOrDefault();
             // SourceCustomMember is a struct, so with no match the value is the default and
             // SourceKey is null, which the next check turns into null.
@@ -73,7 +73,7 @@ namespace Galbenia.AutoMappers
             public SourceCustomMember(MemberInfo desMember)
             {
                 DesMember = desMember;
-                DestionationKey = desMember.Name;
+                DestinationKey = desMember.Name;
                 Attribute = desMember.GetCustomAttribute<MapFromAttribute>(true);
                 SourceKey = "";
                 if (Attribute != null)
@@ -86,7 +86,7 @@ namespace Galbenia.AutoMappers
 
             public MapFromAttribute Attribute { get; }
             
-            public string DestionationKey { get; private set; }
+            public string DestinationKey { get; private set; }
 
             public string SourceKey { get; private set; }
         }

@@ -5,11 +5,11 @@ namespace Galbenia.Expressions
 {
 	public class ExpressionNode
 	{
-        private Evaluator evaluater;
-        private Galbenia.Expressions.Internal.Tree tree;
-		internal ExpressionNode (Evaluator evaluater, Tree tree)
+        private Evaluator evaluator;
+        private Tree tree;
+		internal ExpressionNode (Evaluator evaluator, Tree tree)
 		{
-			this.evaluater = evaluater;
+			this.evaluator = evaluator;
 			this.tree = tree;
 		}
 
@@ -20,7 +20,7 @@ namespace Galbenia.Expressions
         {
             try
             {
-                return evaluater.Eval(tree);
+                return evaluator.Eval(tree);
             }
             catch(Exception e)
             {
