@@ -58,8 +58,7 @@ namespace Galbenia
         /// <returns></returns>
         public static DateTime ConverterDate(this DateTime obj)
         {
-            var defaultValue = DateTime.MinValue;
-            return ConverterDateFormat(obj, defaultValue, "yyyy-MM-dd");
+            return ConverterDateFormat(obj, DateTime.MinValue, "yyyy-MM-dd");
         }
 
         /// <summary>

@@ -27,15 +27,13 @@ namespace Galbenia
             // throws from First. Instance Type.GetMethod overloads take precedence, so a call with
             // only a name, or with a literal 0 as the second argument (convertible to
             // BindingFlags), never reaches here.
-            var data = type.GetMethods()
+            return type.GetMethods()
                 .Where(m => m.Name == methodName)
                 .ToList()
                 .Select(m => new { Method = m, Params = m.GetParameters(), Args = m.GetGenericArguments() })
                 .Where(x => x.Params.Length == pParametersCount && x.Args.Length == pGenericArgumentsCount)
                 .Select(x => x.Method)
                 .First();
-
-            return data;
         }
     }
 }

@@ -42,12 +42,11 @@ namespace Galbenia.AutoMappers
         {
             // The caller's expression runs after the shared setup, so a map it declares for the
             // same type pair comes later than the shared one.
-            IMapper result = new MapperConfiguration(configuration =>
+            return new MapperConfiguration(configuration =>
             {
                 apply(configuration);
                 expression?.Invoke(configuration);
             }).CreateMapper();
-            return result;
         }
 
 

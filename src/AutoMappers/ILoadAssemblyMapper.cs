@@ -55,7 +55,7 @@ namespace Galbenia.AutoMappers
         /// </summary>
         private IMapper CreateMappings(Action<IMapperConfigurationExpression> expression)
         {
-            IMapper result = new MapperConfiguration(configuration =>
+            return new MapperConfiguration(configuration =>
             {
                 // AutoMapper 10 fails on .NET 7+ when it takes in Enumerable's non-public generic-math helpers.
                 configuration.ShouldMapMethod = m => m.IsPublic && !m.IsSpecialName;
@@ -76,7 +76,6 @@ namespace Galbenia.AutoMappers
 
                 expression?.Invoke(configuration);
             }).CreateMapper();
-            return result;
         }
 
         private void FindAndAutoMapTypes(IMapperConfigurationExpression configuration)

@@ -42,11 +42,9 @@ namespace Galbenia.AutoMappers
             {
                 FindAndAutoMapTypes(expression);
 
-                var assembly = new List<Action<IMapperConfigurationExpression>>();
-
                 // A null list falls back to an empty one, so no extra setup runs; null entries
                 // inside the list are skipped.
-                foreach (var action in expressionList ?? assembly)
+                foreach (var action in expressionList ?? new List<Action<IMapperConfigurationExpression>>())
                 {
                     action?.Invoke(expression);
                 }

@@ -67,10 +67,8 @@ public static class Md5HashUtility
             return string.Empty;
         }
 
-        // Copies the span to an array before hashing.
-        var tIputBytes = inputBytes.ToArray();
         // 线程安全地计算哈希值
-        byte[] hashBytes = MD5.HashData(tIputBytes);
+        byte[] hashBytes = MD5.HashData(inputBytes);
 
         if (returnBase64)
         {
