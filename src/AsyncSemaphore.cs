@@ -8,14 +8,14 @@ namespace Galbenia
     /// </summary>
     public class AsyncSemaphore
     {
-        // Intent: reference to an already-completed Task, to avoid unnecessary allocations
+        // Reference to an already-completed Task, to avoid unnecessary allocations
         // of Task objects when the semaphore is uncontested.
         private static readonly Task Completed = Task.FromResult(true);
 
-        // Intent: queue of tasks that are waiting on the semaphore.
+        // Queue of tasks that are waiting on the semaphore.
         private readonly Queue<TaskCompletionSource<bool>> waitQueue;
 
-        // Intent: keep track of semaphore count.
+        // Keep track of semaphore count.
         private int semaphore;
 
         /// <summary>
